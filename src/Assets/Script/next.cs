@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class next : MonoBehaviour {
+
+	public next(){
+
+	}
+	// Use this for initialization
+	void Start () {
+		Invoke ("nextfun",5f);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void nextfun(){
+		Application.LoadLevel (1);
+	}
+}
