@@ -69,7 +69,8 @@ public class GameTests {
 
 	[Fact]
 	public void LevelFails () {
-		Plays (Level1 + "wait 78\nwait 2\n", "GamePlay: hud | car taxi | time 2 | damage 100 | steer buttons", "Ad: Heyzap", "GamePlay: fail | car taxi | time 0 | damage 100 | steer buttons");
+		var output = Plays (Level1 + "wait 78\nwait 2\nwait 200\n", "GamePlay: hud | car taxi | time 2 | damage 100 | steer buttons", "Ad: Heyzap", "GamePlay: fail | car taxi | time 0 | damage 100 | steer buttons");
+		Assert.Single (output, line => line == "Ad: Heyzap");
 		Plays (Level1 + "hit pass_hitTag\nwait 1.1\n", Hud, "Ad: Heyzap", "GamePlay: fail | car taxi | time 79 | damage 100 | steer buttons");
 		Plays (Level1 + "hit side_way\nhit side_way\nhit side_way\nhit side_way\nwait 1.1\nhit side_way\nwait 1.1\n",
 			"GamePlay: hud | car taxi | time 80 | damage 80 | steer buttons", "GamePlay: hud | car taxi | time 80 | damage 60 | steer buttons",

@@ -81,7 +81,7 @@ public class Game_manager : MonoBehaviour {
 
 		timer -= Time.deltaTime;
 		timeShow.text = (Mathf.RoundToInt(timer).ToString());
-		if(timer <= 1){
+		if(timer <= 1 && timer + Time.deltaTime > 1){
 			Vehicle_Script.fcom = true;
 		}
 		if (Vehicle_Script.lcom == true) {
