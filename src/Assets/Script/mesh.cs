@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class mesh : MonoBehaviour {
-	public mesh(){
-	}
 	// Use this for initialization
 	void Start () {
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class new_script : MonoBehaviour {
-	public new_script(){
-	}
 	// Use this for initialization
 	void Start () {
 	

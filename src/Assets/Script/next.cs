@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class next : MonoBehaviour {
 
-	public next(){
-
-	}
 	// Use this for initialization
 	void Start () {
 		Invoke ("nextfun",5f);
